@@ -11,6 +11,37 @@ using System.Net.NetworkInformation;
 
 public partial class _Default : System.Web.UI.Page
 {
+    // выбранная организация
+    protected string jurrooo;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        // при первом открытии задаём запросы таблиц для пользователя
+        if (!IsPostBack)
+            DropDownList1_SelectedIndexChanged(sender, e);
+    }
+
+    // строка подключения из web.config
+    protected string GetConnectionStringByName(string name)
+    {
+        return WebConfigurationManager.ConnectionStrings[name].ConnectionString;
+    }
+
+    // исполнитель ли пользователь (login9.ispol), нет строки - нет
+    protected bool IspolYes
+    {
+        get
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(GetConnectionStringByName("DefaultConnection")))
+            {
+                NpgsqlCommand IspolSql = new NpgsqlCommand("SELECT ispol FROM login9 where text = @usverr;", connection);
+                IspolSql.Parameters.AddWithValue("@usverr", Convert.ToString(Session["usverr"]));
+                connection.Open();
+                return Convert.ToBoolean(IspolSql.ExecuteScalar());
+            }
+        }
+    }
+
     protected void DropDownList2_SelectedIndexChanged(object sender, EventArgs e)
     {
         Session["pepe"] = 0;
