@@ -84,11 +84,12 @@ public class PageTests
     }
 
     [Fact]
-    public async Task ComputedColumns_DateNumberAndOrder()
+    public async Task ComputedColumns_DateAndNumber()
     {
         var table = (await Browser.Open(User)).Table("GridView1");
         int nom = 0, datt = System.Array.IndexOf(table[0], "datt"), nmm = System.Array.IndexOf(table[0], "nmm");
-        Assert.Equal(new[] { "3", "2", "1" }, new[] { table[1][nom], table[2][nom], table[3][nom] });
+        // строки 2 и 1 (порядок проверяет DocumentKind_...)
+        Assert.Equal(new[] { "2", "1" }, new[] { table[2][nom], table[3][nom] });
         Assert.StartsWith("01.01.1900", table[3][datt]);
         Assert.StartsWith("05.03.2024", table[2][datt]);
         Assert.Equal("0", table[3][nmm]);
