@@ -16,9 +16,12 @@ public partial class _Default : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        // при первом открытии задаём запросы таблиц для пользователя
+        // при первом открытии заполняем список организаций и задаём запросы таблиц для пользователя
         if (!IsPostBack)
+        {
+            DropDownList2.DataBind();
             DropDownList1_SelectedIndexChanged(sender, e);
+        }
     }
 
     // строка подключения из web.config
