@@ -65,7 +65,7 @@ public class PageTests
     [Fact]
     public async Task Executor_AlsoSeesRowsWhereHeActs()
     {
-        // исполнитель: руководителю (2), ответственным - начало записи otvall..otvall3, pol, dop6, poluch, otprav, ispol
+        // исполнитель: руководителю (2), один из ответственных в списке otvall..otvall3, pol, dop6, poluch, otprav, ispol
         var page = await Browser.Open(Executor);
         Assert.Equal(new[] { 8, 7, 6, 2 }, page.Numbers("GridView1"));
         await page.Choose("DropDownList1", "Исходящие");

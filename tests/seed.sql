@@ -13,7 +13,7 @@ INSERT INTO vx (nom, org, datt0, dsnk0, ktr, nmestonah, pop1, pop3, pop5, otvall
     (3, 3, '', '', true, '', NULL, NULL, 'Иванов', NULL, NULL, NULL, NULL),
     (4, 3, '', '', false, '', 'Сидоров', NULL, NULL, NULL, NULL, NULL, NULL),
     (5, 7, '', '', false, '', 'Иванов', NULL, NULL, NULL, NULL, NULL, NULL),
-    (6, 3, '', '', false, '', NULL, NULL, NULL, 'Сидоров С.С., Петров П.П.', NULL, NULL, NULL),
+    (6, 3, '', '', false, '', NULL, NULL, NULL, 'Сидоров С.С., Петров', NULL, NULL, NULL),
     (7, 3, '', '', false, '', NULL, NULL, NULL, NULL, NULL, 'Петров', NULL),
     (8, 3, '', '', false, '', NULL, NULL, NULL, NULL, NULL, NULL, 'Петров'),
     (9, 3, '', '', false, '', NULL, NULL, NULL, NULL, 'Сидоров Петров', NULL, NULL);
@@ -35,7 +35,7 @@ INSERT INTO vnu (nomis, org, datisp0, kon, pop1, pop2, otvall3, poluch, otprav, 
     (3, 3, '', true, NULL, 'Иванов', NULL, NULL, NULL, NULL),
     (4, 3, '', false, 'Сидоров', NULL, NULL, NULL, NULL, NULL),
     (5, 7, '', false, 'Иванов', NULL, NULL, NULL, NULL, NULL),
-    (6, 3, '', false, NULL, NULL, 'Петров П.П.', NULL, NULL, NULL),
+    (6, 3, '', false, NULL, NULL, 'Петров', NULL, NULL, NULL),
     (7, 3, '', false, NULL, NULL, NULL, 'Петров', NULL, NULL),
     (8, 3, '', false, NULL, NULL, NULL, NULL, 'Петров', NULL),
     (9, 3, '', false, NULL, NULL, NULL, NULL, NULL, 'Петров');
