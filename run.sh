@@ -19,7 +19,7 @@ fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > .ru
 echo $! > .run/mono.pid
 nginx -p "$PWD/" -c nginx.conf
 for i in $(seq 60); do
-    curl -s -o /dev/null http://127.0.0.1:8080/Default.aspx && break
+    curl -sf -o /dev/null http://127.0.0.1:8080/Default.aspx && break
     sleep 1
 done
 echo "http://127.0.0.1:8080/Default.aspx?usverr=..."
