@@ -209,7 +209,7 @@ public partial class _Default : System.Web.UI.Page
             finally
             {
                 if (connection != null)
-                    ((IDisposable)connection).Dispose();
+                    connection.Dispose();
             }
         }
 

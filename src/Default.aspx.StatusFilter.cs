@@ -42,10 +42,10 @@ Session["serr"] = "";
                 while (reader0.Read())
                 {
                     Console.WriteLine(reader0.GetString(0) + "\t" + reader0.GetBoolean(1));
-                    Session["aab"] = (string)reader0.GetString(0);
-                    aa = (string)reader0.GetString(0);
-                    logrole = (bool)reader0.GetBoolean(1);
-                    Session["vivas"] = (bool)reader0.GetBoolean(1);
+                    Session["aab"] = reader0.GetString(0);
+                    aa = reader0.GetString(0);
+                    logrole = reader0.GetBoolean(1);
+                    Session["vivas"] = reader0.GetBoolean(1);
                 }
             }
             else
@@ -68,8 +68,8 @@ Session["serr"] = "";
                 while (reader.Read())
                 {
                     Console.WriteLine(reader.GetString(0) + "\t" + reader.GetString(1));
-                    Session["aad"] = (string)reader.GetString(0);
-                    bb = (string)reader.GetString(0);
+                    Session["aad"] = reader.GetString(0);
+                    bb = reader.GetString(0);
 
 
                 }
@@ -95,7 +95,7 @@ Session["serr"] = "";
                 while (reader2.Read())
                 {
                     Console.WriteLine(reader2.GetDecimal(0));
-                    Session["baas"] = (decimal)reader2.GetDecimal(0);
+                    Session["baas"] = reader2.GetDecimal(0);
                 }
             }
             else
