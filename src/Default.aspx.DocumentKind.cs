@@ -35,12 +35,9 @@ public partial class _Default : System.Web.UI.Page
         Panel4.Visible = false;
         Panel5.Visible = false;
         Panel6.Visible = false;
-        Decimal bass = 1;
         String jura = "не задан";
-        String aaa = null;
         Boolean VivYes = true;
-        bass = 1;
-        Session["baas"] = bass;
+        Session["baas"] = 1m;
 
         using (var connection = new NpgsqlConnection(GetConnectionStringByName("DefaultConnection")))
         {
@@ -76,7 +73,6 @@ public partial class _Default : System.Web.UI.Page
                     {
                         Console.WriteLine(reader.GetString(0) + "\t" + reader.GetString(1));
                         Session["aad"] = reader.GetString(0);
-                        aaa = reader.GetString(0);
                     }
                 }
                 else

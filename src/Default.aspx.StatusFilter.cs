@@ -10,17 +10,14 @@ public partial class _Default : System.Web.UI.Page
     protected void DropDownList3_SelectedIndexChanged(object sender, EventArgs e)
     {
  
-        decimal b;
  
 //декабрьский 2019 одни выполняют запрос, другие другой
 string aa="не задан";
-string bb="не задан";
 bool logrole = true;
 
 // инициализирую переменные рекв
-b = 1;
+Session["baas"] = 1m;
 
-        Session["baas"] = b;
 Session["serr"] = "";
         string connectionString = GetConnectionStringByName("DefaultConnection");
        
@@ -69,7 +66,6 @@ Session["serr"] = "";
                 {
                     Console.WriteLine(reader.GetString(0) + "\t" + reader.GetString(1));
                     Session["aad"] = reader.GetString(0);
-                    bb = reader.GetString(0);
 
 
                 }

@@ -11,9 +11,6 @@ using System.Net.NetworkInformation;
 
 public partial class _Default : System.Web.UI.Page
 {
-    // выбранная организация
-    protected string jurrooo;
-
     protected void Page_Load(object sender, EventArgs e)
     {
         // при первом открытии заполняем список организаций и задаём запросы таблиц для пользователя
@@ -53,11 +50,9 @@ public partial class _Default : System.Web.UI.Page
         Session["dese"] = 1;
 
 
-        decimal ItogoSum;
-        string Itog, ord = "не задан";
+        string ord = "не задан";
         bool CanWrite = true;
-        ItogoSum = 1;
-        Session["baas"] = ItogoSum;
+        Session["baas"] = 1m;
 
         
 
@@ -103,7 +98,6 @@ public partial class _Default : System.Web.UI.Page
                     {
                         Console.WriteLine($"{reader2.GetString(0)}\t{reader2.GetString(1)}");
                         Session["aad"] = reader2.GetString(0);
-                        Itog = reader2.GetString(0);
                     }
                 }
 
@@ -302,8 +296,7 @@ public partial class _Default : System.Web.UI.Page
             GridView2.DataBind();
             GridView3.DataBind();
             Session["organ"] = "Yes";
-            jurrooo = DropDownList2.SelectedValue;
-            Session["orgaa"] = jurrooo;
+            Session["orgaa"] = DropDownList2.SelectedValue;
         }
     }
 }
