@@ -51,7 +51,7 @@ public partial class _Default : System.Web.UI.Page
 
 
         string ord = "не задан";
-        bool CanWrite = true;
+        bool VivYes = true;
         Session["baas"] = 1m;
 
         
@@ -76,7 +76,7 @@ public partial class _Default : System.Web.UI.Page
                         Console.WriteLine($"{reader2.GetString(0)}\t{reader2.GetBoolean(1)}");
                         Session["aab"] = reader2.GetString(0);
                         ord = reader2.GetString(0);
-                        CanWrite = reader2.GetBoolean(1);
+                        VivYes = reader2.GetBoolean(1);
                         Session["vivas"] = reader2.GetBoolean(1);
                     }
                 }
@@ -140,7 +140,7 @@ public partial class _Default : System.Web.UI.Page
                 {
 
 
-                    if (CanWrite == false)
+                    if (VivYes == false)
                     {
 
 
@@ -186,7 +186,7 @@ public partial class _Default : System.Web.UI.Page
                 {
 
 
-                    if (CanWrite == false)
+                    if (VivYes == false)
                     {
 
 
@@ -219,7 +219,7 @@ public partial class _Default : System.Web.UI.Page
                 {
 
 
-                    if (CanWrite == false)
+                    if (VivYes == false)
                     {
 
 
@@ -254,7 +254,7 @@ public partial class _Default : System.Web.UI.Page
                 {
 
 
-                    if (CanWrite == false)
+                    if (VivYes == false)
                     {
 
 
